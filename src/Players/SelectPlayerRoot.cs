@@ -1,0 +1,21 @@
+using strange.extensions.context.api;
+using strange.extensions.context.impl;
+using UnityEngine;
+
+namespace Assets.Cards.Players
+{
+
+    /// <summary>
+    /// Builds the context in Start.
+    /// </summary>
+    class SelectPlayerRoot : ContextView
+    {
+
+        void Start()
+        {
+            context = new SelectPlayerContext(this);
+        }
+
+    }
+
+}

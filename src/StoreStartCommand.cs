@@ -1,0 +1,13 @@
+using strange.extensions.command.impl;
+
+namespace Assets.Cards
+{
+
+    class StoreStartCommand : Command
+    {
+        public override void Execute()
+        {
+        }
+    }
+
+}
