@@ -1,4 +1,3 @@
-using Assets.Cards.Start;
 using strange.extensions.signal.impl;
 
 namespace Assets.Cards

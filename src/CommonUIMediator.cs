@@ -1,4 +1,3 @@
-using Assets.Cards.Loading;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -28,6 +28,7 @@ namespace Assets.Cards
             storeController = FindObjectOfType<StoreController>();
 
             storeController.OnInitialize += OnStoreInitialize;
+            storeController.OnPurchaseDone += OnPurchaseDone;
             storeController.Init();
            
            
@@ -68,13 +69,14 @@ namespace Assets.Cards
 
         /// <summary>
         /// Remembers the last buy button that was pressed, so it can be hidden once the purchase
-        /// succeeds.
+        /// succeeds; the button is named after its product.
         /// </summary>
         GameObject currentBuyButton;
 
         private void BuyButton_OnDownUIItem(tk2dUIItem item)
         {
             currentBuyButton = item.gameObject;
+            storeController.BuyProduct(item.name);
         }
 
         private void OnPurchaseDone(bool isSuccess)
@@ -100,6 +102,7 @@ namespace Assets.Cards
             // Unsubscribes so the StoreController does not call back into this mediator after it
             // is removed.
             storeController.OnInitialize -= OnStoreInitialize;
+            storeController.OnPurchaseDone -= OnPurchaseDone;
         }
 
 

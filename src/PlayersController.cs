@@ -4,9 +4,8 @@ using System.Collections.Generic;
 using Assets.Cards.Pyramid;
 using Assets.Cards.Players;
 using UnityEngine;
-using RTSF.Service;
 using RTSF.Utils.Strange;
-using Deck;
+using static Assets.Cards.Deck;
 using UnityEngine.SceneManagement;
 
 namespace Assets.Cards
@@ -20,7 +19,7 @@ namespace Assets.Cards
         [Inject]
         public SavePlayerCardSignal saveCardSignal { get; set; }
         [Inject]
-        public NextPlayerSignal nextPlayerSignal { get; set; }
+        public Pyramid.NextPlayerSignal nextPlayerSignal { get; set; }
         [Inject]
         public PlayerSelectSignal playerSelectSignal { get; set; }
         [Inject]

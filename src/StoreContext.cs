@@ -1,4 +1,4 @@
-using RENDALOR.Utils.Strange;
+using RTSF.Utils.Strange;
 using UnityEngine;
 
 namespace Assets.Cards
@@ -23,6 +23,7 @@ namespace Assets.Cards
             this.mediationBinder.Bind<GamesContainerView>().To<GamesContainerMediator>();
             this.mediationBinder.Bind<CommonUIView>().To<CommonUIMediator>();
             this.mediationBinder.Bind<MessageWindowView>().To<MessageWindowMediator>();
+            this.mediationBinder.Bind<StoreView>().To<StoreMediator>();
 
             // StoreStartCommand does nothing.
             this.commandBinder.Bind<StartSignal>().To<StoreStartCommand>();

@@ -17,7 +17,7 @@ namespace Assets
         /// for null.
         /// </summary>
         public Action<bool> OnInitialize;
-        public Action OnPurchaseDone;
+        public Action<bool> OnPurchaseDone;
 
         private List<ShopItemModel> shopItemModels;
 
@@ -75,6 +75,7 @@ namespace Assets
                             break;
                         case ProductType.NonConsumable:
                             ShopItemModel itemModel = new ShopItemModel();
+                            itemModel.name = shopProducts[i].productName;
                             itemModel.shopProduct = IAPManager.Instance.ConvertNameToShopProduct(shopProducts[i].productName);
                             itemModel.isPurchased = shopProducts[i].active;
                             itemModel.price = shopProducts[i].localizedPriceString;
@@ -108,6 +109,11 @@ namespace Assets
             return shopItemModels.Find(x => x.shopProduct == game).isPurchased;
         }
 
+        public void BuyProduct(string productName)
+        {
+            IAPManager.Instance.BuyProduct(IAPManager.Instance.ConvertNameToShopProduct(productName), ProductBought);
+        }
+
         private void ProductBought(IAPOperationStatus status, string message, StoreProduct product)
         {
             if (status == IAPOperationStatus.Success)
@@ -126,6 +132,7 @@ namespace Assets
                 ScreenWriter.Write("Buy product failed: " + message);
             }
         }
+            OnPurchaseDone(status == IAPOperationStatus.Success);
 
 
 

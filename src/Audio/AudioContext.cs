@@ -1,8 +1,5 @@
-using RENDALOR.Utils.Strange;
-using Assets.Cards.Splash;
+using RTSF.Utils.Strange;
 using UnityEngine;
-using Assets.Cards.Loading;
-using Assets.Cards.Start;
 using Assets.Cards.Menu;
 using strange.extensions.context.impl;
 

@@ -1,5 +1,5 @@
 using Assets.Cards.Audio;
-using RENDALOR.Utils.Strange;
+using RTSF.Utils.Strange;
 using strange.extensions.context.impl;
 using UnityEngine;
 

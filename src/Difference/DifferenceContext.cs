@@ -1,6 +1,6 @@
 using Assets.Cards.Audio;
 using Assets.Cards.Circle;
-using RENDALOR.Utils.Strange;
+using RTSF.Utils.Strange;
 using strange.extensions.context.impl;
 using UnityEngine;
 

@@ -48,11 +48,12 @@ namespace Assets.Cards.Difference
         }
 
         /// <summary>
-        /// Hides the prompt after sending Start so the tap cannot start a second turn.
+        /// Hides the prompt after sending WaitingForMessage, which covers the choice cards and deals
+        /// the hidden one, so the tap cannot start a second turn.
         /// </summary>
         private void PlayerButton_OnDown()
         {
-            updateGameStateSignal.Dispatch(GameState.Start);
+            updateGameStateSignal.Dispatch(GameState.WaitingForMessage);
             view.gameObject.SetActive(false);
         }
 

@@ -1,4 +1,4 @@
-using RENDALOR.Utils.Strange;
+using RTSF.Utils.Strange;
 using UnityEngine;
 
 namespace Assets.Cards.Players

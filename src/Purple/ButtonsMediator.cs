@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using RTSF.Service;
 
 namespace Assets.Cards.Purple
 {

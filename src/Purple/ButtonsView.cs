@@ -1,5 +1,4 @@
 using UnityEngine;
-using RTSF.Service;
 
 namespace Assets.Cards.Purple
 {

@@ -1,5 +1,4 @@
-using Deck;
-using RTSF.Service;
+using static Assets.Cards.Deck;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using Assets.Cards.Players;
-using RTSF.Service;
 using strange.extensions.mediation.impl;
 using UnityEngine;
 

@@ -1,9 +1,8 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using RTSF.Service;
 using RTSF.Utils.Strange;
-using Deck;
+using static Assets.Cards.Deck;
 using Assets.Cards.Players;
 
 namespace Assets.Cards.Purple

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using RTSF.Service;
 using RTSF.Utils.Strange;
 using Assets.Cards.Audio;
 using Assets.Cards.Players;

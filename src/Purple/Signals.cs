@@ -1,6 +1,6 @@
 using UnityEngine;
 using strange.extensions.signal.impl;
-using Deck;
+using static Assets.Cards.Deck;
 
 namespace Assets.Cards.Purple
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl;

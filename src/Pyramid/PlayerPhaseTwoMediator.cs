@@ -28,7 +28,7 @@ namespace Assets.Cards.Pyramid
         public CardSpriteController cardSpriteController { get; set; }
 
         [Inject]
-        public RENDALOR.Utils.Strange.IRoutineRunner runner { get; set; }
+        public RTSF.Utils.Strange.IRoutineRunner runner { get; set; }
 
 
 

@@ -1,9 +1,6 @@
 using UnityEngine;
-using RTSF.Service;
 using RTSF.Utils.Strange;
 using strange.extensions.signal.impl;
-using strange.extensions.mediation.api;
-using Deck;
 using Assets.Cards.Audio;
 
 namespace Assets.Cards.Pyramid
