@@ -114,6 +114,16 @@ namespace Tests
         }
 
         [Fact]
+        public void Pyramid_ALonePlayerStartsWithTheColourRound()
+        {
+            Game.Start();
+            Game.ToMenu(1);
+            Game.Do("tap 0", "tap player");
+            Assert.NotNull(Game.Shown("ColorView/red"));
+            Assert.Null(Game.Shown("CardValueView/higher"));
+        }
+
+        [Fact]
         public void Difference_AHitOnTheSecondTryMakesTheDealerDrinkOne()
         {
             Game.Start();

@@ -32,7 +32,7 @@ namespace Assets.Cards.Pyramid
 
         private int playersInGame;
         private int round ;
-        private int currentPlayer;
+        private int currentPlayer = -1;
         private bool isPhaseOne = true;
         private bool isPhaseTwoEnd;
 
