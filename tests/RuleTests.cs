@@ -124,7 +124,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Difference_AHitOnTheSecondTryMakesTheDealerDrinkOne()
+        public void Difference_AHitOnTheSecondTryMakesTheDealerDrinkOneAndPassesTheTurn()
         {
             Game.Start();
             Game.ToMenu(2);
@@ -134,6 +134,11 @@ namespace Tests
             Assert.Equal("Found it! The dealer drinks 1 shot", Game.Text("window/message"));
             Game.Do("tap close");
             Assert.Equal("player 2", Game.Text("PlayerView/name"));
+
+            Game.Do("tap player", "wait 2");
+            hidden = Game.Sprite("CardView/hidden");
+            Game.Do("tap " + (hidden + 1) % 12, "tap close", "tap " + (hidden + 2) % 12);
+            Assert.StartsWith("player 2 drinks", Game.Text("window/message"));
         }
     }
 }

@@ -108,6 +108,7 @@ namespace Assets.Cards.Difference
                     onGeneralMessageSignal.Dispatch(true, messDIFFOWNERLOSE1);
                 }
                 tryTurn = 0;
+                currentPlayer = (currentPlayer + 1) % PlayersModel.TotalPlayers;
                 onEndGame.Dispatch();
             }
             else
