@@ -17,6 +17,7 @@ namespace Tests
             Game.ToMenu(2);
             Game.Do("tap 0");
             string[] guesses = { "red", "higher", "inside", "hearts" };
+            int[,] kept = new int[2, 4];
             for (int round = 0; round < 4; round++)
             {
                 for (int player = 0; player < 2; player++)
@@ -25,6 +26,7 @@ namespace Tests
                     Game.Do("tap player", "wait 1.5", "tap " + guesses[round], "wait 2");
                     int[] cards = new[] { 0, 1, 2 }.Select(i => Game.Shown("CardValueView/card" + i) ?? Game.Shown("RangeValueView/card" + i))
                         .Where(card => card != null).Select(card => card.GetComponent<tk2dSprite>().spriteId).ToArray();
+                    kept[player, round] = round == 0 ? Game.Sprite("ColorView/card") : round == 3 ? Game.Sprite("TypeValueView/card") : cards.Last();
                     bool win = round == 0 ? Game.IsRed(Game.Sprite("ColorView/card"))
                         : round == 1 ? Game.Rank(cards[1]) > Game.Rank(cards[0])
                         : round == 2 ? Game.Rank(cards[2]) >= cards.Take(2).Min(Game.Rank) && Game.Rank(cards[2]) <= cards.Take(2).Max(Game.Rank)
@@ -36,14 +38,16 @@ namespace Tests
             }
 
             Assert.Null(Game.Shown("PlayerView/prompt"));
-            int[][] hands = new[] { 1, 2 }.Select(hand => Enumerable.Range(0, 4).Select(c => Game.Rank(Game.Sprite("hand" + hand + "/card" + c))).ToArray()).ToArray();
+            int[][] hands = new[] { 1, 2 }.Select(hand => Enumerable.Range(0, 4).Select(c => Game.Sprite("hand" + hand + "/card" + c)).ToArray()).ToArray();
+            Assert.Equal(Enumerable.Range(0, 4).Select(c => kept[0, c]), hands[0]);
+            Assert.Equal(Enumerable.Range(0, 4).Select(c => kept[1, c]), hands[1]);
             Assert.Equal(("player 1", "player 2"), (Game.Text("hand1/name"), Game.Text("hand2/name")));
             Assert.True(Game.FaceDown("pyramid/card0"));
             Game.Do("tap card9", "wait 1.2");
             Assert.False(Game.FaceDown("pyramid/card0"));
             int rank = Game.Rank(Game.Sprite("pyramid/card0"));
             Game.Do("wait 1.3");
-            string[] holders = new[] { 0, 1 }.Where(p => hands[p].Contains(rank)).Select(p => "player " + (p + 1)).ToArray();
+            string[] holders = new[] { 0, 1 }.Where(p => hands[p].Select(Game.Rank).Contains(rank)).Select(p => "player " + (p + 1)).ToArray();
             if (holders.Length > 0)
             {
                 Assert.Equal(string.Join(", ", holders) + ", give 1 sip", Game.Text("window/message"));
