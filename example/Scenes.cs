@@ -61,8 +61,11 @@ namespace Example
             loader.loadingText = loader.loadingLabel.transform;
             AudioView audio = View<AudioView>("AudioView", Object("AudioRoot", root).Set(audioRoot => audioRoot.AddComponent<AudioRoot>()));
             audio.audios = Array.ConvertAll(Enum.GetNames(typeof(Assets.Cards.Audio.AudioType)), name =>
-                Object(name, audio.gameObject).AddComponent<AudioSource>().Set(source => source.loop = name == "Background"));
-            Array.ForEach(audio.audios, source => source.clipLength = 0.5f);
+                Object(name, audio.gameObject).AddComponent<AudioSource>().Set(source =>
+                {
+                    source.loop = name == "Background";
+                    source.clipLength = 0.5f;
+                }));
         }
 
         static void Home()
