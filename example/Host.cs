@@ -65,8 +65,7 @@ namespace Example
             foreach (GameObject gameObject in Engine.Objects)
             {
                 tk2dUIItem item = gameObject.GetComponent<tk2dUIItem>();
-                string path = PathOf(gameObject);
-                if (item != null && (path == name || path.EndsWith("/" + name)) && item.Tap())
+                if (item != null && IsNamed(gameObject, name) && item.Tap())
                 {
                     return string.Empty;
                 }
@@ -110,9 +109,8 @@ namespace Example
                 tk2dSprite sprite = gameObject.GetComponent<tk2dSprite>();
                 if (sprite != null)
                 {
-                    float angle = ((gameObject.transform.rotation.eulerAngles.y % 360) + 360) % 360;
                     screen.Append("sprite " + path + ": " + sprite.spriteId);
-                    screen.Append(angle > 90 && angle < 270 ? " face down" : string.Empty);
+                    screen.Append(IsFaceDown(gameObject) ? " face down" : string.Empty);
                     screen.Append(sprite.color.Equals(Color.white) ? string.Empty : " colour " + sprite.color);
                     screen.Append("\n");
                 }
@@ -128,6 +126,23 @@ namespace Example
                 }
             }
             return screen.ToString();
+        }
+
+        /// <summary>
+        /// Whether the object's path ends with the name, a part of a path or more.
+        /// </summary>
+        public static bool IsNamed(GameObject gameObject, string name)
+        {
+            return ("/" + PathOf(gameObject)).EndsWith("/" + name);
+        }
+
+        /// <summary>
+        /// Turned over about Y, so its back shows.
+        /// </summary>
+        public static bool IsFaceDown(GameObject gameObject)
+        {
+            float angle = ((gameObject.transform.rotation.eulerAngles.y % 360) + 360) % 360;
+            return angle > 90 && angle < 270;
         }
 
         public static string PathOf(GameObject gameObject)

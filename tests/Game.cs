@@ -48,7 +48,7 @@ namespace Tests
         /// </summary>
         public static GameObject Shown(string name, bool hidden = false)
         {
-            return Engine.Objects.FirstOrDefault(o => (hidden || o.activeInHierarchy) && ("/" + Host.PathOf(o)).EndsWith("/" + name));
+            return Engine.Objects.FirstOrDefault(o => (hidden || o.activeInHierarchy) && Host.IsNamed(o, name));
         }
 
         public static string Text(string name)
@@ -63,8 +63,7 @@ namespace Tests
 
         public static bool FaceDown(string name)
         {
-            float angle = ((Shown(name).transform.rotation.eulerAngles.y % 360) + 360) % 360;
-            return angle > 90 && angle < 270;
+            return Host.IsFaceDown(Shown(name));
         }
 
         /// <summary>
