@@ -76,7 +76,7 @@ namespace Assets.Cards.Menu
         private void NextButton_OnDown()
         {
             // Stops running show tweens so hidden buttons do not keep scaling.
-            DOTween.KillAll(false);
+            DOTween.Kill(this, false);
 
             //Hide all
             for (int i = 0; i < buttonSprite.Count; i++)
@@ -121,7 +121,7 @@ namespace Assets.Cards.Menu
         void ShowButton(tk2dSprite sprite, GameObject button, float delay)
         {
             button.SetActive(true);
-            DOTween.To(() => sprite.scale, x => sprite.scale = x, Vector3.one, 1).SetDelay(delay);
+            DOTween.To(() => sprite.scale, x => sprite.scale = x, Vector3.one, 1).SetDelay(delay).SetId(this);
         }
 
         public void SelectGameMediator_OnDownUIItem(tk2dUIItem item)

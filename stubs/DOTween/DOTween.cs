@@ -23,6 +23,7 @@ namespace DG.Tweening
         LoopType loopType;
         TweenCallback onComplete;
         internal readonly object target;
+        internal object id;
         internal bool isPlaying = true;
 
         /// <summary>
@@ -35,6 +36,12 @@ namespace DG.Tweening
             this.duration = duration;
             this.startup = startup;
             DOTween.Add(this);
+        }
+
+        public Tweener SetId(object id)
+        {
+            this.id = id;
+            return this;
         }
 
         public Tweener SetDelay(float delay)
@@ -110,10 +117,14 @@ namespace DG.Tweening
             });
         }
 
-        public static int KillAll(bool complete = false)
+        /// <summary>
+        /// Kills the tweens whose target or id is targetOrId; gives how many.
+        /// </summary>
+        public static int Kill(object targetOrId, bool complete = false)
         {
-            Tweener[] killed = tweens.ToArray();
-            tweens.Clear();
+            Predicate<Tweener> match = tween => tween.target == targetOrId || tween.id == targetOrId;
+            Tweener[] killed = tweens.FindAll(match).ToArray();
+            tweens.RemoveAll(match);
             if (complete)
             {
                 Array.ForEach(killed, tween => tween.Complete());
