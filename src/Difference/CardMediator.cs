@@ -83,6 +83,8 @@ namespace Assets.Cards.Difference
         public override void OnRemove()
         {
             base.OnRemove();
+            updateGameStateSignal.RemoveListener(OnUpdateGame);
+            onEndGame.RemoveListener(OnEndGame);
         }
     }
 }

@@ -60,6 +60,7 @@ namespace Assets.Cards.Difference
         public override void OnRemove()
         {
             base.OnRemove();
+            updateGameStateSignal.RemoveListener(UpdateGame);
         }
     }
 }

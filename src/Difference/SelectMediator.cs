@@ -107,6 +107,7 @@ namespace Assets.Cards.Difference
         public override void OnRemove()
         {
             base.OnRemove();
+            updateGameStateSignal.RemoveListener(OnUpdateGame);
         }
     }
 }

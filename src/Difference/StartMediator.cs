@@ -51,6 +51,7 @@ namespace Assets.Cards.Difference
         public override void OnRemove()
         {
             base.OnRemove();
+            updateGameStateSignal.RemoveListener(OnStart);
         }
     }
 }
