@@ -1,7 +1,6 @@
 using strange.extensions.mediation.impl;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityMonoBehaviour = UnityEngine.MonoBehaviour;
 
 namespace Assets.Cards.Circle
 {
@@ -70,10 +69,10 @@ namespace Assets.Cards.Circle
         void PutCardsinCircle()
         {
             float distanceFrom = 6.78f;
-            float aux = 0f;
+            float angle = 0f;
             for (int i = 0; i < view.cardsButtons.Length; i++)
             {
-                view.pointer.rotation = Quaternion.Euler(Vector3.forward * (aux+=distanceFrom));
+                view.pointer.rotation = Quaternion.Euler(Vector3.forward * (angle+=distanceFrom));
                 view.cardsButtons[i].transform.position = view.setCardPos.position;
                 view.cardsButtons[i].transform.rotation = view.setCardPos.rotation;
                 // Both child sprites take sort order i, so later cards draw over earlier ones
