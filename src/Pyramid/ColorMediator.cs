@@ -43,7 +43,7 @@ namespace Assets.Cards.Pyramid
             view.blackButton.OnDown += BlackButton_OnDown;
 
             // Starts only on GameType.Color; every other type is ignored.
-            startGameSignal.AddListener(OnNexPlayer);
+            startGameSignal.AddListener(OnStartGame);
             onGeneralMessage.AddListener(OnGeneralMessage);
 
             view.gameObject.SetActive(false);
@@ -61,7 +61,7 @@ namespace Assets.Cards.Pyramid
             }
         }
 
-        private void OnNexPlayer(GameType type)
+        private void OnStartGame(GameType type)
         {
             if (type == GameType.Color)
             {

@@ -97,10 +97,10 @@ namespace Assets.Cards.Pyramid
 
         private void OnFindCardInPlayer(int player,int index)
         {
-            runner.StartCoroutine(HideCard(playersCardsList[player][index]));
+            runner.StartCoroutine(EnlargeCard(playersCardsList[player][index]));
         }
 
-        IEnumerator HideCard(tk2dSprite card)
+        IEnumerator EnlargeCard(tk2dSprite card)
         {
             // The sorting order is saved so it can be put back after the card has been raised
             // above its neighbours.
