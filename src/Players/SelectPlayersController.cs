@@ -16,7 +16,7 @@ public class SelectPlayersController {
     {
         maxPlayers = players;
         PlayersModel.TotalPlayers = players;
-        SetplayersNames();
+        LoadPlayersNames();
     }
 
 
@@ -24,7 +24,7 @@ public class SelectPlayersController {
     /// Rebuilds the names list from scratch. Saved names come from the keys "player0" and up, and
     /// any missing name defaults to a 1-based label such as "player 1".
     /// </summary>
-    private void SetplayersNames()
+    private void LoadPlayersNames()
     {
         PlayersModel.playersNameList.Clear();
 
@@ -56,7 +56,7 @@ public class SelectPlayersController {
     public void SavePlayer(string text, int player)
     {
         PlayersModel.playersNameList[player] = text;
-        // Saves the name under the 0-based key that SetplayersNames reads, so the name is
+        // Saves the name under the 0-based key that LoadPlayersNames reads, so the name is
         // remembered between sessions.
         PlayerPrefs.SetString("player"+ player.ToString(), text);
     }
