@@ -45,7 +45,7 @@ namespace Assets.Cards.Menu
             storeController.Init();
         }
 
-        private void OnStoreInitialize(bool obj)
+        private void OnStoreInitialize(bool isOK)
         {
             for (int i = 0; i < view.gameButton.Length; i++)
             {
