@@ -63,8 +63,7 @@ namespace Assets.Cards
             {
                 for (int y = 0; y < CARDSNUMBER; y++)
                 {
-                    Card card;
-                    card = new Card();
+                    Card card = new Card();
                     card.value = new int[2] { x, y + 1 };
 
                     // Ace is stored as 14 so it ranks above the king in higher or lower hints.
