@@ -41,8 +41,7 @@ namespace Assets.Cards.Purple
             mediationBinder.Bind<CardsView>().To<CardsMediator>();
             mediationBinder.Bind<ButtonsView>().To<ButtonsMediator>();
             mediationBinder.Bind<MessageWindowView>().To<MessageWindowMediator>();
-            // Reuses the PlayerMediator from Assets.Cards.Difference only if PlayersView resolves
-            // to that namespace; otherwise it is a mediator of this namespace.
+            // The turn prompt: this namespace's own PlayersView and PlayerMediator.
             mediationBinder.Bind<PlayersView>().To<PlayerMediator>();
             mediationBinder.Bind<CommonUIView>().To<CommonUIMediator>();
 
