@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The rules and branches the jobs rest on.
+    /// The rules and branches the screens and games rest on.
     /// </summary>
     public class RuleTests
     {

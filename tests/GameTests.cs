@@ -8,7 +8,7 @@ namespace Tests
     /// <summary>
     /// The games, the audio and the card test scenes, each run from the example.
     /// </summary>
-    public class GameJobTests
+    public class GameTests
     {
         [Fact]
         public void Pyramid_PlaysFourRoundsEachThenTurnsThePyramid()

@@ -9,9 +9,10 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// One test a job of the game, each run from the example as a person would.
+    /// The start, home, language, players, menu and store screens, each run from the example as a
+    /// person would.
     /// </summary>
-    public class JobTests
+    public class ScreenTests
     {
         [Fact]
         public void StartUp_SetsTheLanguageLoadsHomeAndShowsTheOverlayWhileLoading()
